@@ -23,6 +23,7 @@ public class player : MonoBehaviour
     public Animator anim;
     public GameObject rose;
     public float posicaoX;
+    public int esperasPendentes;
 
     //PLAYER
     void Start()
@@ -113,8 +114,8 @@ public class player : MonoBehaviour
           
           Instantiate(onda, transform.position, Quaternion.identity);
          
-               // Each clap starts its own timer, and the first to finish disables the agent, even
-               // if a later shout asked for 10 seconds.
+               // Each clap starts its own timer; the agent is disabled only when the last pending
+               // clap or shout timer ends.
                StartCoroutine(Palma(5));
 
                 anim.SetBool("baixo", false);
@@ -165,8 +166,10 @@ public class player : MonoBehaviour
         {
 
              
+          esperasPendentes++;
           yield return new WaitForSeconds (tempo);
-          inimigo.GetComponent<NavMeshAgent>().enabled = false;
+          if (--esperasPendentes == 0)
+              inimigo.GetComponent<NavMeshAgent>().enabled = false;
 
              
 
@@ -177,8 +180,10 @@ public class player : MonoBehaviour
         {
 
 
+          esperasPendentes++;
           yield return new WaitForSeconds (tempo);
-          inimigo.GetComponent<NavMeshAgent>().enabled = false;
+          if (--esperasPendentes == 0)
+              inimigo.GetComponent<NavMeshAgent>().enabled = false;
 
         }
 
