@@ -16,8 +16,9 @@ public class inimigo : MonoBehaviour
 
     void Update()
     {
-        // The path is re-requested every frame, so the chase follows the target's current
-        // position.
-        agente.destination = target.position;
+        // While the agent is awake the path is re-requested every frame, so the chase follows
+        // the target's current position.
+        if (agente.enabled)
+            agente.destination = target.position;
     }
 }

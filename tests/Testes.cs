@@ -125,7 +125,7 @@ public class Testes
     public void InimigoSegueOPlayer()
     {
         Program.Carregar("fase01");
-        Program.Passo("w d 1");
+        Program.Passo("w d c 1");
         Assert.Equal(new Vector3(1, 0, 1), Achar<NavMeshAgent>().destination);
     }
 
